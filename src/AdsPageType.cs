@@ -1,0 +1,10 @@
+public enum AdsPageType
+{
+	menu,
+	upgradeOrLevelSelection,
+	lf,
+	lc,
+	prelf,
+	ingame,
+	BlankPage
+}

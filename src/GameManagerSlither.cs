@@ -1,0 +1,4 @@
+public class GameManagerSlither
+{
+	public static float version = 1f;
+}
