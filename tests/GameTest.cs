@@ -1,7 +1,9 @@
-// Each test starts from clean stand-ins and game statics, in the repository's folder, with the output
+// Each test starts from clean stand-ins and game statics (their fields cleared, their initializers run again), in the repository's folder, with the output
 // captured, and the web behind a proxy on 127.0.0.1 that answers from the test's own pages.
 using System.Net;
 using System.Net.Sockets;
+using System.Reflection;
+using System.Reflection.Emit;
 using System.Text;
 using System.Text.Json.Nodes;
 using System.Text.RegularExpressions;
@@ -18,7 +20,17 @@ public abstract class GameTest
 	protected GameTest()
 	{
 		foreach (var type in typeof(GirlGameConfigs).Assembly.GetTypes().Concat(typeof(GameObject).Assembly.GetTypes()))
-			if (!type.IsGenericTypeDefinition) type.TypeInitializer?.Invoke(null, null);
+			if (!type.IsGenericTypeDefinition)
+			{
+				foreach (var field in type.GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic).Where(f => !f.IsLiteral && !f.IsInitOnly))
+					field.SetValue(null, field.FieldType.IsValueType ? Activator.CreateInstance(field.FieldType) : null);
+				if (type.TypeInitializer == null) continue;
+				var initializer = new DynamicMethod("reset", null, Type.EmptyTypes, type.Module, true);
+				var il = initializer.GetILGenerator();
+				il.Emit(OpCodes.Call, type.TypeInitializer);
+				il.Emit(OpCodes.Ret);
+				initializer.Invoke(null, null);
+			}
 		var root = AppContext.BaseDirectory;
 		while (!File.Exists(Path.Combine(root, "stubs/cloud.json"))) root = Path.GetDirectoryName(root);
 		Directory.SetCurrentDirectory(root);
