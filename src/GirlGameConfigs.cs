@@ -76,6 +76,9 @@ public class GirlGameConfigs : MonoBehaviour
 		mee = this;
 
 		packageID = new AndroidJavaClass("com.example.passmsg.MainActivity").CallStatic<string>("getPackageID");
+#if UNITY_IOS
+		SetValuesToDefault();
+#endif
 		PlayFabSettings.TitleId = PlayFabTitleId;
 
 		Login();
@@ -1086,6 +1089,7 @@ public class GirlGameConfigs : MonoBehaviour
 		{
 			if(ratingCoins != 0)
 			{
+				SendMessage("AddCoinsCallBack", ratingCoins);
 				jarToast("Coins " + ratingCoins + " added..!");
 				Debug.LogError("Coins " + ratingCoins + " added..! in onrateclicked method");
 			}

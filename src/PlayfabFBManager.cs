@@ -75,6 +75,10 @@ public class PlayfabFBManager : MonoBehaviour
     {
         Debug.Log("--------------- OnInitComplete");
         Debug.Log("Token " + AccessToken.CurrentAccessToken);
+        if (FB.IsLoggedIn && PlayerPrefs.HasKey("realLoginFB"))
+        {
+            FB.API(meOnlyPic, HttpMethod.GET, MeApiForPic);
+        }
 
     }
 
@@ -113,6 +117,12 @@ public class PlayfabFBManager : MonoBehaviour
     protected void HandleFBLoginResult(IResult result)
     {
         Debug.Log("------------------------ HandleFBLoginResult=" + result);
+        if (FB.IsLoggedIn)
+        {
+            PlayerPrefs.SetString("realLoginFB", "true");
+            LinkWithFaceBook(AccessToken.CurrentAccessToken.TokenString);
+            FB.API(meOnlyPic, HttpMethod.GET, MeApiForPic);
+        }
 
     }
 

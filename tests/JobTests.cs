@@ -27,4 +27,33 @@ public class JobTests : GameTest
 		Assert.Contains("[screen] MenuAdPopup shown", Out);
 		Assert.Equal("Menu", SceneManager.GetActiveScene().name);
 	}
+
+	[Fact]
+	public void RateClick_AddsTheRatingCoins_AndOpensTheStore()
+	{
+		var config = Start();
+		config.showRotationAds(2, AdsPageType.lc);
+		Run(2);
+		RatePopup.Instance.OnRateClick();
+		Assert.Equal(20, PlayerPrefs.GetInt(StoreManager.Coins));
+		Assert.Equal("true", PlayerPrefs.GetString("rated"));
+		Assert.Contains("open url: https://play.google.com/store/apps/details?id=", Out);
+	}
+
+	[Fact]
+	public void FBLogin_LinksThePlayer_KeepsTheFlag_LoadsThePicture_FBLogoutDropsTheFlag()
+	{
+		Facebook.Unity.FB.pictureUrl = "file://stubs/blank.png";
+		Start();
+		int pictures = 0;
+		PlayfabFBManager.myFBImageLoadedevent = () => pictures++;
+		PlayfabFBManager.mee.FBLogin();
+		Run(0.5f);
+		Assert.Contains("linked...", Out);
+		Assert.Equal(1, pictures);
+		Assert.Equal(64, PlayfabFBManager.myFBSprite.texture.width);
+		Assert.True(PlayerPrefs.HasKey("realLoginFB"));
+		PlayfabFBManager.mee.FBLogout();
+		Assert.False(PlayerPrefs.HasKey("realLoginFB"));
+	}
 }
