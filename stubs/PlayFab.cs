@@ -193,7 +193,7 @@ namespace PlayFab
 					return dict;
 				case JsonValueKind.Array: return e.EnumerateArray().Select(x => From(x, playFab)).ToList();
 				case JsonValueKind.String: return e.GetString();
-				case JsonValueKind.Number: return e.TryGetInt64(out long l) ? l : e.GetDouble();
+				case JsonValueKind.Number: return e.TryGetInt64(out long l) ? (object)l : e.GetDouble();
 				case JsonValueKind.True: return true;
 				case JsonValueKind.False: return false;
 				default: return null;

@@ -154,7 +154,7 @@ namespace UnityEngine
 				values = new Dictionary<string, object>();
 				if (file != null && File.Exists(file))
 					foreach (var p in JsonDocument.Parse(File.ReadAllText(file)).RootElement.EnumerateObject())
-						values[p.Name] = p.Value.ValueKind == JsonValueKind.String ? p.Value.GetString() : p.Value.TryGetInt32(out int i) ? i : p.Value.GetSingle();
+						values[p.Name] = p.Value.ValueKind == JsonValueKind.String ? p.Value.GetString() : p.Value.TryGetInt32(out int i) ? (object)i : p.Value.GetSingle();
 				return values;
 			}
 		}
