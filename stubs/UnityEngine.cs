@@ -25,8 +25,6 @@ namespace UnityEngine
 
 		public GameObject(string name) { this.name = name; }
 
-		public bool activeSelf { get; private set; } = true;
-
 		// The inspector sets the values a scene would give, before Awake.
 		public T AddComponent<T>(Action<T> inspector = null) where T : Component, new()
 		{
@@ -41,11 +39,7 @@ namespace UnityEngine
 
 		public T[] GetComponents<T>() => components.OfType<T>().ToArray();
 
-		public void SetActive(bool value)
-		{
-			activeSelf = value;
-			Debug.Log("[screen] " + name + (value ? " shown" : " hidden"));
-		}
+		public void SetActive(bool value) => Debug.Log("[screen] " + name + (value ? " shown" : " hidden"));
 	}
 
 	public class Component : Object
