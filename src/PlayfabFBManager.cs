@@ -139,7 +139,7 @@ public class PlayfabFBManager : MonoBehaviour
         WWW www = new WWW(url);
         yield return www;
 
-        if (www.texture != null)
+        if (string.IsNullOrEmpty(www.error))
         {
             Debug.Log("myPic Loaded..");
 
@@ -179,8 +179,13 @@ public class PlayfabFBManager : MonoBehaviour
 
     private void MeApiForPic(IGraphResult result)
     {
-        // Expects the shape {"picture":{"data":{"url":...}}}. A missing key throws here, and no
-        // picture is loaded.
+        // Expects the shape {"picture":{"data":{"url":...}}}. A failed request, or a missing key
+        // (which throws here), loads no picture.
+        if (!string.IsNullOrEmpty(result.Error))
+        {
+            Debug.Log("myPic Error.." + result.Error);
+            return;
+        }
         var dict = Facebook.MiniJSON.Json.Deserialize(result.RawResult) as Dictionary<string, object>;
         var data = (Dictionary<string, object>)dict["picture"];
         var dataNested = (Dictionary<string, object>)data["data"];
@@ -286,8 +291,14 @@ public class PlayfabFBManager : MonoBehaviour
         PlayFabClientAPI.ExecuteCloudScript(request,
             (ExecuteCloudScriptResult result) => {
 
-                // Expects the cloud function to return an object that holds "key" and "data".
+                // Expects the cloud function to return an object that holds "key" and "data"; a
+                // function that throws or returns nothing leaves no result, and saving failed.
                 PlayFab.Json.JsonObject jsonResult = (PlayFab.Json.JsonObject)result.FunctionResult;
+                if (jsonResult == null)
+                {
+                    GirlGameConfigs.jarToast("Error Saving " + _key);
+                    return;
+                }
                 object messageValue;
                 object messageValue2;
                 jsonResult.TryGetValue("key", out messageValue);
