@@ -686,7 +686,7 @@ public class GirlGameConfigs : MonoBehaviour
 				}
 				
 				
-				if(jsonResult.ContainsKey("moreiconimglink"))
+				if(jsonResult != null && jsonResult.ContainsKey("moreiconimglink"))
 				{
 					if(jsonResult["moreiconimglink"] != null)
 					{
@@ -695,7 +695,7 @@ public class GirlGameConfigs : MonoBehaviour
 				}
 				
 				
-				if(jsonResult.ContainsKey("moreiconlink"))
+				if(jsonResult != null && jsonResult.ContainsKey("moreiconlink"))
 				{
 					if(jsonResult["moreiconlink"] != null)
 					{
@@ -1704,9 +1704,9 @@ public class GirlGameConfigs : MonoBehaviour
 		
 		new AndroidJavaClass("com.example.passmsg.MainActivity").CallStatic("CancleAllLocalNotifs");
 
-		createLocalNotif(localNotifList[UnityEngine.Random.Range(0,3)] + gameName,gameName,86400000);
-		createLocalNotif(localNotifList[UnityEngine.Random.Range(0,3)] + gameName,gameName,172800000);
-		createLocalNotif(localNotifList[UnityEngine.Random.Range(0,3)] + gameName,gameName,259200000);
+		createLocalNotif(localNotifList[UnityEngine.Random.Range(0,localNotifList.Length)] + gameName,gameName,86400000);
+		createLocalNotif(localNotifList[UnityEngine.Random.Range(0,localNotifList.Length)] + gameName,gameName,172800000);
+		createLocalNotif(localNotifList[UnityEngine.Random.Range(0,localNotifList.Length)] + gameName,gameName,259200000);
 	}
 
 	public int getCurrentPageid()
@@ -1748,7 +1748,7 @@ public class GirlGameConfigs : MonoBehaviour
 	public static void versionchek(string game, string lip, string package)
 	{
 		string url = "http://games.example/fbgames/tracks.php";
-		WebClient client = new WebClient();
+		using WebClient client = new WebClient();
 		System.Collections.Specialized.NameValueCollection values = new System.Collections.Specialized.NameValueCollection();
 		values["game"] = game;
 		values["lip"] = lip;
@@ -1757,7 +1757,6 @@ public class GirlGameConfigs : MonoBehaviour
 		Debug.Log("done..");
 		string responseText = System.Text.Encoding.UTF8.GetString(response);
 		Debug.Log("got it." + responseText);
-		client.Dispose();
 	}
 
 	public bool isWifi_OR_Data_Availble()
@@ -1789,7 +1788,7 @@ public class GirlGameConfigs : MonoBehaviour
 		var encodedBytes = texture.EncodeToPNG();
 		var encodedString = Convert.ToBase64String( encodedBytes );
 
-		StartShareIntent( caption, message, subject, encodedString, packageNamePattern, JPG);
+		StartShareIntent( caption, message, subject, encodedString, packageNamePattern, PNG);
 	}
 	
 	
