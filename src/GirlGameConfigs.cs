@@ -164,9 +164,9 @@ public class GirlGameConfigs : MonoBehaviour
 		}
 	}
 
-	IEnumerator getFlagInfo(string linktomig)
+	IEnumerator getFlagInfo(string url)
 	{
-		WWW www = new WWW(linktomig);
+		WWW www = new WWW(url);
 		yield return www;
 		if (www.error == null)
 		{
@@ -188,10 +188,10 @@ public class GirlGameConfigs : MonoBehaviour
 		try
 		{
 			xmlDoc.LoadXml(wwwtext);
-			XmlNode contryCOde = xmlDoc.SelectNodes("query/countryCode")[0];
-			Debug.Log("-------------------------------- countryCode=" + contryCOde.InnerText);
+			XmlNode countryCode = xmlDoc.SelectNodes("query/countryCode")[0];
+			Debug.Log("-------------------------------- countryCode=" + countryCode.InnerText);
 			autoCountrySelection = true;
-			PlayerPrefs.SetString("playerCountry",contryCOde.InnerText);
+			PlayerPrefs.SetString("playerCountry",countryCode.InnerText);
 		}
 		catch(Exception e)
 		{
@@ -345,7 +345,7 @@ public class GirlGameConfigs : MonoBehaviour
 				jarToast("Cloud Games Error..!");
 			}
 			
-		}, (PlayFabError error2) => {
+		}, (PlayFabError error) => {
 			Debug.Log("NetWork error");
 			if(SceneManager.GetActiveScene().buildIndex == 0)
 			{
@@ -713,16 +713,16 @@ public class GirlGameConfigs : MonoBehaviour
 		if(isTester)
 		{
 			
-			var reqqq = new PlayFab.ClientModels.UpdateUserTitleDisplayNameRequest();
-			reqqq.DisplayName = System.Text.RegularExpressions.Regex.Replace(SystemInfo.deviceModel + SystemInfo.deviceName,@"[^0-9a-zA-Z]+",string.Empty);
+			var request = new PlayFab.ClientModels.UpdateUserTitleDisplayNameRequest();
+			request.DisplayName = System.Text.RegularExpressions.Regex.Replace(SystemInfo.deviceModel + SystemInfo.deviceName,@"[^0-9a-zA-Z]+",string.Empty);
 			
 			
-			PlayFabClientAPI.UpdateUserTitleDisplayName(reqqq, result => {
-				Debug.Log("done display name="+reqqq.DisplayName);
+			PlayFabClientAPI.UpdateUserTitleDisplayName(request, result => {
+				Debug.Log("done display name="+request.DisplayName);
 			},
 			                                            
-			                                            Errorr => {
-				Debug.LogError("Displayname not set=" + reqqq.DisplayName + "Errorr=" + Errorr.ErrorMessage);
+			                                            error => {
+				Debug.LogError("Displayname not set=" + request.DisplayName + "Errorr=" + error.ErrorMessage);
 			});
 		}
 	}
@@ -856,11 +856,11 @@ public class GirlGameConfigs : MonoBehaviour
 					if(totalAds[nextRotAdIs] == '1')
 					{
 						if(_currentPageType == AdsPageType.prelf)
-							Invoke ("showAbMobAdFinal5",LFDelayPre);
+							Invoke ("showAdMobAd",LFDelayPre);
 						else if(_currentPageType == AdsPageType.lf)
-							Invoke ("showAbMobAdFinal5",LFDelay);
+							Invoke ("showAdMobAd",LFDelay);
 						else if(_currentPageType == AdsPageType.lc)
-							Invoke ("showAbMobAdFinal5",LCDelay);
+							Invoke ("showAdMobAd",LCDelay);
 						
 					}
 					else if(totalAds[nextRotAdIs] == '2')
@@ -888,11 +888,11 @@ public class GirlGameConfigs : MonoBehaviour
 					if(totalAds[nextRotAdIs] == '1')
 					{
 						if(_currentPageType == AdsPageType.prelf)
-							Invoke ("showAbMobAdFinal5",LFDelayPre);
+							Invoke ("showAdMobAd",LFDelayPre);
 						else if(_currentPageType == AdsPageType.lf)
-							Invoke ("showAbMobAdFinal5",LFDelay);
+							Invoke ("showAdMobAd",LFDelay);
 						else if(_currentPageType == AdsPageType.lc)
-							Invoke ("showAbMobAdFinal5",LCDelay);
+							Invoke ("showAdMobAd",LCDelay);
 					}
 					else if(totalAds[nextRotAdIs] == '2')
 					{
@@ -1052,7 +1052,7 @@ public class GirlGameConfigs : MonoBehaviour
 		}
 	}
 	
-	private void showAbMobAdFinal5()
+	private void showAdMobAd()
 	{
 		if (interstitial != null && interstitial.IsLoaded()) {
 			
@@ -1432,7 +1432,7 @@ public class GirlGameConfigs : MonoBehaviour
 				Debug.LogError("setSeenGames Cloud Games Error..!");
 			}
 			
-		}, (PlayFabError error2) => {
+		}, (PlayFabError error) => {
 			Debug.Log("setSeenGames NetWork error");
 		});
 	}
@@ -1460,7 +1460,7 @@ public class GirlGameConfigs : MonoBehaviour
 				jarToast("setCounter Cloud Games Error..!");
 			}
 			
-		}, (PlayFabError error2) => {
+		}, (PlayFabError error) => {
 			Debug.Log("NetWork error");
 		});
 	}
@@ -1606,7 +1606,7 @@ public class GirlGameConfigs : MonoBehaviour
 			{
 			}
 			
-		}, (PlayFabError error2) => {
+		}, (PlayFabError error) => {
 			Debug.Log("NetWork error");
 			if(isTester)
 				jarToast("Network Connection Error..!");
@@ -2062,9 +2062,9 @@ public void purchaseSucceededEvent( Prime31.GooglePurchase purchase )
 
 	string[] localNotifList;
 	
-	IEnumerator downloadMoreIcon(string linktomig)
+	IEnumerator downloadMoreIcon(string url)
 	{
-		var www = new WWW(linktomig);
+		var www = new WWW(url);
 		yield return www;
 		if (www.error == null)
 		{
@@ -2186,11 +2186,11 @@ public void purchaseSucceededEvent( Prime31.GooglePurchase purchase )
 		{
 			return;
 		}
-		PlayFab.ClientModels.GetLeaderboardAroundPlayerRequest reqqq = new PlayFab.ClientModels.GetLeaderboardAroundPlayerRequest();
-		reqqq.MaxResultsCount = 1;
-		reqqq.StatisticName = key;
+		PlayFab.ClientModels.GetLeaderboardAroundPlayerRequest request = new PlayFab.ClientModels.GetLeaderboardAroundPlayerRequest();
+		request.MaxResultsCount = 1;
+		request.StatisticName = key;
 		
-		PlayFabClientAPI.GetLeaderboardAroundPlayer(reqqq ,
+		PlayFabClientAPI.GetLeaderboardAroundPlayer(request ,
 		                                            
 		                                            result => {
 			if(menuPageHandler.mee)
@@ -2215,20 +2215,20 @@ public void purchaseSucceededEvent( Prime31.GooglePurchase purchase )
 		{
 			return;
 		}
-		var reqqq = new PlayFab.ClientModels.GetLeaderboardRequest
+		var request = new PlayFab.ClientModels.GetLeaderboardRequest
 		{
 			MaxResultsCount = 50,
 			StartPosition = 0,
 			StatisticName = key
 		};
 		
-		PlayFabClientAPI.GetLeaderboard(reqqq ,
-		                                ress => {
+		PlayFabClientAPI.GetLeaderboard(request ,
+		                                result => {
 			if(menuPageHandler.mee)
 			{
 				if(menuPageHandler.mee.isOpenLB)
 				{
-					menuPageHandler.mee.setLeaderBoard(ress);
+					menuPageHandler.mee.setLeaderBoard(result);
 				}
 			}
 		},

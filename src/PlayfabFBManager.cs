@@ -214,11 +214,11 @@ public class PlayfabFBManager : MonoBehaviour
     {
         Debug.Log("calling=LinkWithFaceBook");
 
-        LinkFacebookAccountRequest req1 = new LinkFacebookAccountRequest();
-        req1.AccessToken = MyFBAccessToken;
+        LinkFacebookAccountRequest request = new LinkFacebookAccountRequest();
+        request.AccessToken = MyFBAccessToken;
 
 
-        PlayFabClientAPI.LinkFacebookAccount(req1, (LinkFacebookAccountResult result) =>
+        PlayFabClientAPI.LinkFacebookAccount(request, (LinkFacebookAccountResult result) =>
         {
             Debug.Log("linked...");
 
