@@ -333,7 +333,7 @@ public class GirlGameConfigs : MonoBehaviour
 				Debug.Log("got menu AddInUnity=" + messageValue.ToString());
 
 
-				Dictionary<string,string> final_popups = PlayFab.SimpleJson.DeserializeObject<Dictionary<string,string>>((messageValue.ToString()),PlayFab.Internal.PlayFabUtil.ApiSerializerStrategy);
+				Dictionary<string,string> final_popups = PlayFab.SimpleJson.DeserializeObject<Dictionary<string,string>>(messageValue.ToString(),PlayFab.Internal.PlayFabUtil.ApiSerializerStrategy);
 				
 				setValuesFromCloud(final_popups);
 
@@ -644,8 +644,7 @@ public class GirlGameConfigs : MonoBehaviour
 		{
 			if(dataa["extrakeys"] != string.Empty && dataa["extrakeys"] != null )
 			{
-				string jJssod = dataa["extrakeys"];
-				Dictionary<string,string> jsonResult =  PlayFab.SimpleJson.DeserializeObject<Dictionary<string,string>>((jJssod),PlayFab.Internal.PlayFabUtil.ApiSerializerStrategy);
+				Dictionary<string,string> jsonResult =  PlayFab.SimpleJson.DeserializeObject<Dictionary<string,string>>(dataa["extrakeys"],PlayFab.Internal.PlayFabUtil.ApiSerializerStrategy);
 				if(jsonResult != null)
 				{
 					Debug.Log("got extra keys..");
@@ -840,7 +839,7 @@ public class GirlGameConfigs : MonoBehaviour
 		if(_currentPageType == AdsPageType.lc || _currentPageType == AdsPageType.lf || _currentPageType == AdsPageType.prelf)
 		{
 			
-			if((Time.time > adshowenAt + (AdtoAdDealy) || (interstitial != null && interstitial.IsLoaded())) && PlayerPrefs.GetString(NoAdsDone) != "true")
+			if((Time.time > adshowenAt + AdtoAdDealy || (interstitial != null && interstitial.IsLoaded())) && PlayerPrefs.GetString(NoAdsDone) != "true")
 			{
 				adCounter ++;
 
@@ -987,16 +986,14 @@ public class GirlGameConfigs : MonoBehaviour
 
 	private bool isUnlockedAllSpinners()
 	{
-		bool isUnlockedAllSpinners = true;
 		for(int i = 0 ;i<50;i++)
 		{
 			if(PlayerPrefs.GetString("s" + i,"false") == "false")
 			{
-				isUnlockedAllSpinners = false;
-				return isUnlockedAllSpinners;
+				return false;
 			}
 		}
-		return isUnlockedAllSpinners;
+		return true;
 	}
 
 
@@ -1337,8 +1334,7 @@ public class GirlGameConfigs : MonoBehaviour
 	private static extern void showSocialSharing (ref SocialSharingStruct conf);
 	
 	public static void CallSocialShareAdvanced( string defaultTxt, string subject, string url, string img ) {
-		SocialSharingStruct conf;
-		conf = new SocialSharingStruct();
+		SocialSharingStruct conf = new SocialSharingStruct();
 		conf.text =  defaultTxt; 
 		conf.url = url;
 		conf.image =  img; 
@@ -1576,7 +1572,7 @@ public class GirlGameConfigs : MonoBehaviour
 				Debug.Log("got menu AddInUnity=" + messageValue.ToString());
 				
 				
-				Dictionary<string,string> jsonResult2 = PlayFab.SimpleJson.DeserializeObject<Dictionary<string,string>>((messageValue.ToString()),PlayFab.Internal.PlayFabUtil.ApiSerializerStrategy);
+				Dictionary<string,string> jsonResult2 = PlayFab.SimpleJson.DeserializeObject<Dictionary<string,string>>(messageValue.ToString(),PlayFab.Internal.PlayFabUtil.ApiSerializerStrategy);
 
 				if(jsonResult2["internalad"] != "false")
 				{
@@ -1732,9 +1728,8 @@ public class GirlGameConfigs : MonoBehaviour
 
 	public string LocalIPAddress()
 	{
-		IPHostEntry host;
 		string localIP = string.Empty;
-		host = Dns.GetHostEntry(Dns.GetHostName());
+		IPHostEntry host = Dns.GetHostEntry(Dns.GetHostName());
 		foreach(IPAddress ip in host.AddressList)
 		{
 			if(ip.AddressFamily == System.Net.Sockets.AddressFamily.InterNetwork)
@@ -2159,7 +2154,6 @@ public void purchaseSucceededEvent( Prime31.GooglePurchase purchase )
 				if(!string.IsNullOrEmpty(result.Leaderboard[0].DisplayName))
 				{
 					string[] displaydetails = result.Leaderboard[0].DisplayName.Split(new char[]{'%'});
-					string countryDetails=string.Empty;
 					if (displaydetails.Length >= 2)
 					{
 						PlayerPrefs.SetString("myName",displaydetails[0]);

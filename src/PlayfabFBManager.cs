@@ -255,7 +255,7 @@ public class PlayfabFBManager : MonoBehaviour
             MyPlayFabId = result.PlayFabId;
             if (result.NewlyCreated)
             {
-                this.LinkWithFaceBook(MyFBAccessToken);
+                LinkWithFaceBook(MyFBAccessToken);
 
                 Debug.Log("(new account from facebook)");
             }
