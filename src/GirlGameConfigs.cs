@@ -1526,19 +1526,19 @@ public class GirlGameConfigs : MonoBehaviour
 
 	public void onVideoRewarded(bool watchedFully = true)
 	{
-		if(myCurrentCallBAck != null)
+		if(myCurrentCallBack != null)
 		{
 			if(watchedFully)
 			{
-				myCurrentCallBAck(true);
+				myCurrentCallBack(true);
 			}
 			else
 			{
-				myCurrentCallBAck(false);
+				myCurrentCallBack(false);
 			}
 			if(isTester)
 				Debug.Log("watched video callback here only...");
-			myCurrentCallBAck = null;
+			myCurrentCallBack = null;
 			return;
 		}
 		SendMessage("VideoWatchedCallBacks",watchedFully);
@@ -1979,7 +1979,7 @@ public void purchaseSucceededEvent( Prime31.GooglePurchase purchase )
 	bool isUnityrewardednow = false;
 	public int videoRewardCoinsToAdd;
 	
-	protected ONVideoCallBack myCurrentCallBAck;
+	protected ONVideoCallBack myCurrentCallBack;
 	
 	public void showAnyRewardedVideo(GTARewardType rewardDetails)
 	{
@@ -1996,7 +1996,7 @@ public void purchaseSucceededEvent( Prime31.GooglePurchase purchase )
 	
 	public void showAnyRewardedVideoHere(ONVideoCallBack  methodToCallAfterVideo)
 	{
-		myCurrentCallBAck = methodToCallAfterVideo;
+		myCurrentCallBack = methodToCallAfterVideo;
 		if(RewardVideoTop == "1")
 		{
 			AdmobVideoOnTop();
